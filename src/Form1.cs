@@ -50,7 +50,9 @@ namespace eeg_test_cs
                     pathToFill.AddLine(10 + j * 3, 150 * i + 60 + plotData[j].samples[i] / 20, 10 + (j + 1) * 3, 150 * i + 60 + plotData[j + 1].samples[i] / 20);
                 }
             }
-            e.Graphics.DrawPath(new Pen(Color.FromArgb(255, 0, 180, 100), 2), pathToFill);
+            using (pathToFill)
+            using (Pen pen = new Pen(Color.FromArgb(255, 0, 180, 100), 2))
+                e.Graphics.DrawPath(pen, pathToFill);
         }
 
     }
