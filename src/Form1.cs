@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using OpenEEG;
 
@@ -42,7 +41,7 @@ namespace eeg_test_cs
             {
                 pathToFill.StartFigure();
                 // With fewer than two frames no segment is added.
-                for (int j = 0; j < plotData.Count() - 1; j++)
+                for (int j = 0; j < plotData.Length - 1; j++)
                 {
                     // Each frame advances 3 px, so 128 frames span the 384 px panel. Channel i is
                     // centred at y = 150*i + 60 (60 and 210, the middle of each box), and a sample
