@@ -36,22 +36,22 @@ namespace eeg_test_cs
             // plotData stays null until the first block arrives, so only the empty frames are
             // drawn.
             if (plotData == null) return;
-            System.Drawing.Drawing2D.GraphicsPath pathToFill = new System.Drawing.Drawing2D.GraphicsPath();
+            System.Drawing.Drawing2D.GraphicsPath traces = new System.Drawing.Drawing2D.GraphicsPath();
             for (int i = 0; i < 2; i++)
             {
-                pathToFill.StartFigure();
+                traces.StartFigure();
                 // With fewer than two frames no segment is added.
                 for (int j = 0; j < plotData.Length - 1; j++)
                 {
                     // Each frame advances 3 px, so 128 frames span the 384 px panel. Channel i is
                     // centred at y = 150*i + 60 (60 and 210, the middle of each box), and a sample
                     // of 400 moves its point 20 px.
-                    pathToFill.AddLine(10 + j * 3, 150 * i + 60 + plotData[j].samples[i] / 20, 10 + (j + 1) * 3, 150 * i + 60 + plotData[j + 1].samples[i] / 20);
+                    traces.AddLine(10 + j * 3, 150 * i + 60 + plotData[j].samples[i] / 20, 10 + (j + 1) * 3, 150 * i + 60 + plotData[j + 1].samples[i] / 20);
                 }
             }
-            using (pathToFill)
+            using (traces)
             using (Pen pen = new Pen(Color.FromArgb(255, 0, 180, 100), 2))
-                e.Graphics.DrawPath(pen, pathToFill);
+                e.Graphics.DrawPath(pen, traces);
         }
 
     }
